@@ -1,0 +1,28 @@
+using GoogleMobileAds.Common;
+using System.Security.Cryptography;
+
+namespace GoogleMobileAds.Api
+{
+    /// <summary>
+    /// Represents a desired targeting demographic gender.
+    /// </summary>
+    public enum Gender
+    {
+        /// <summary>
+        /// Unknown gender.
+        /// </summary>
+        Unknown,
+
+        /// <summary>
+        /// Male gender.
+        /// </summary>
+        Male,
+
+        /// <summary>
+        /// Female gender.
+        /// </summary>
+        Female
+    }
+
+
+}
