@@ -382,6 +382,7 @@ public class SqrSc : MonoBehaviour {
 				}
 				if (PrevObj.GetComponent<SqrSc>().SurroundingList.Contains(hit.transform.gameObject)){
 					manager.MoveFX.Play();
+					manager.NumberOfMoves++;
 				if (!hit.transform.GetComponent<SqrSc>().StartPoint)
 					Finger .transform.position = hit.transform.position;
 				else
