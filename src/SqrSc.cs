@@ -80,7 +80,7 @@ public class SqrSc : MonoBehaviour {
 		if (!StartPoint){
 			Finger .transform.position = transform.position;
 			AngleFingerBackingUp(transform);
-			PercentageFilledTxt.text =(int)((manager.SqrLineList.Count /(float)manager.sqrList.Count)*100)+" %";
+			PercentageFilledTxt.text =(int)((manager.SqrLineList.Count /(float)manager.FilledSqr.Count)*100)+" %";
 		}else{
 			Finger .transform.position = new Vector3(50,0,0);
 			PercentageFilledTxt.text =0+" %";
@@ -320,7 +320,7 @@ public class SqrSc : MonoBehaviour {
 		}
 	}
 	private void PercentageFill() {
-		PercentageFilledTxt.text =(int) ((manager.SqrLineList.Count* 1.0f /manager.sqrList.Count ) * 100 ) +" %";
+		PercentageFilledTxt.text =(int) ((manager.SqrLineList.Count* 1.0f /manager.FilledSqr.Count ) * 100 ) +" %";
 	}
 	/// <summary>
 	/// Dragging onto a cell already in the line cuts the line back to that cell. It removes the
@@ -389,6 +389,7 @@ public class SqrSc : MonoBehaviour {
 					Finger .transform.position = new Vector3(40,0,0);
 					if (!manager.SqrLineList.Contains(hit.transform)){
 						HitTr = hit.transform.gameObject;
+						CheckIfTurn();
 		
 						manager.SqrLineList.Add(hit.transform);
 						PercentageFill();
