@@ -234,13 +234,13 @@ public class SqrSc : MonoBehaviour {
 					// that neighbour again.
 					if (PrevObj.transform.position.x - transform.position.x <0 & PrevObj.transform.position.y -transform.position.y <0.1f) 
 					{
-						myDirec = "Right";
-					}else if (PrevObj.transform.position.x - transform.position.x >0 & PrevObj.transform.position.y -transform.position.y <0.1f) {
 						myDirec = "Left";
+					}else if (PrevObj.transform.position.x - transform.position.x >0 & PrevObj.transform.position.y -transform.position.y <0.1f) {
+						myDirec = "Right";
 					}else if (PrevObj.transform.position.y -transform.position.y >0 & PrevObj.transform.position.x -transform.position.x <0.1f) {
-						myDirec = "Below";
-					}else if (PrevObj.transform.position.y -transform.position.y <0 & PrevObj.transform.position.x -transform.position.x <0.1f) {
 						myDirec = "Above";
+					}else if (PrevObj.transform.position.y -transform.position.y <0 & PrevObj.transform.position.x -transform.position.x <0.1f) {
+						myDirec = "Below";
 					}
 					GettingNewDirec();
 					
