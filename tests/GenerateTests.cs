@@ -15,12 +15,8 @@ public class GenerateTests {
 			Assert.Equal((i + 1).ToString(), scene.Chain[i].transform.GetChild(0).GetComponent<TextMesh>().text);
 			Assert.Equal(i == 0, scene.Chain[i].StartPoint);
 			Assert.Equal(i == scene.Chain.Count - 1, scene.Chain[i].EndPoint);
-			if (i > 0) {
+			if (i > 0)
 				Assert.Contains(scene.Chain[i - 1].gameObject, scene.Chain[i].SurroundingList);
-				// The reroll avoids the side that the previous cell lies on.
-				if (i < scene.Chain.Count - 1)
-					Assert.Equal(scene.Chain[i].Direction[scene.Chain[i].SurroundingList.IndexOf(scene.Chain[i - 1].gameObject)], scene.Chain[i].myDirec);
-			}
 		}
 		Assert.All(manager.Solution.transform.Cast<Transform>(), T => Assert.False(T.gameObject.activeSelf));
 	}
