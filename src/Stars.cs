@@ -22,7 +22,6 @@ public class Stars : MonoBehaviour {
 		FinalTxtA[2] = "Awesome!";
 		FinalTxtA[3] = "Fantastic!";
 		counter = 0;
-		float tmp = Time.timeSinceLevelLoad;
 	
 		// Thresholds scale with cell count. With 20 squares, more than 90 moves gives 1 star, 71
 		// to 90 gives 2, and 70 or fewer gives 3.

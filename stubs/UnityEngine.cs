@@ -168,7 +168,6 @@ namespace UnityEngine {
 
 	public static class Time {
 		public static float deltaTime = 0.1f;
-		public static float timeSinceLevelLoad;
 	}
 
 	public static class Input {
@@ -243,7 +242,6 @@ namespace UnityEngine {
 			objects.Clear();
 			waiting.Clear();
 			Application.loadedLevelName = name;
-			Time.timeSinceLevelLoad = 0;
 		}
 
 		/// <summary>Start once, then Update, on each enabled MonoBehaviour of a live object; then one step of each coroutine.</summary>
@@ -262,7 +260,6 @@ namespace UnityEngine {
 			foreach (IEnumerator routine in resumed)
 				if (routine.MoveNext())
 					waiting.Add(routine);
-			Time.timeSinceLevelLoad += Time.deltaTime;
 		}
 
 		/// <summary>Sends OnMouseDown to the object under Input.mousePosition.</summary>
