@@ -152,9 +152,9 @@ public class SqrSc : MonoBehaviour {
 			NumberOfChain--;
 			manager.FilledSqr.Add(gameObject);
 			transform.GetChild(0).GetComponent<TextMesh>().text = (manager.ChainNumber -NumberOfChain) +"";
-			stratNewChain();
+			startNewChain();
 	}
-	private void  stratNewChain()
+	private void  startNewChain()
 	{
 		foreach (GameObject obj in SurroundingList) {
 			if (obj.GetComponent<SqrSc>().Filled)
@@ -254,7 +254,7 @@ public class SqrSc : MonoBehaviour {
 					SurroundingList[Rnd].GetComponent<SqrSc>().PrevDirection = myDirec;
 					StartCoroutine(SurroundingList[Rnd].GetComponent<SqrSc>().StartChain());
 				}else if(manager.FilledSqr.Count  < manager.sqrList.Count)
-				{stratNewChain();}
+				{startNewChain();}
 		}
 	
 		/// <summary>
