@@ -328,9 +328,9 @@ public class SqrSc : MonoBehaviour {
 	/// tip.
 	/// </summary>
 	private void CheckIfSqrInLine(Transform hit) {
-		int tmpt = manager.SqrLineList.IndexOf(hit.transform);
-	 	int tmp = manager.SqrLineList.Count - tmpt;
-		for (int f = 0; f < tmp; f++) {
+		int index = manager.SqrLineList.IndexOf(hit.transform);
+	 	int removeCount = manager.SqrLineList.Count - index;
+		for (int f = 0; f < removeCount; f++) {
 			foreach (Transform T in manager.SqrLineList[manager.SqrLineList.Count -1].GetComponent<SqrSc>().Connections) {
 				T.gameObject.SetActive(false);
 			}
@@ -397,7 +397,7 @@ public class SqrSc : MonoBehaviour {
 						PrevObj = hit.transform.gameObject;
 						if (hit.transform.GetComponent<SqrSc>().EndPoint && manager.FilledSqr.Count == manager.SqrLineList.Count)
 						{
-							UnityEngine.MonoBehaviour.print("Solved");
+							print("Solved");
 							Solved();
 							return;
 						}
